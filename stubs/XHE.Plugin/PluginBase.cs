@@ -16,7 +16,6 @@ namespace XHE.Plugin
 
         protected PluginBase(ResourceManager resourceManager, TestContentItem[] testContentItems)
         {
-            ResourceManager = resourceManager;
             _testContentItems = testContentItems;
         }
 
@@ -24,8 +23,6 @@ namespace XHE.Plugin
         /// The host hands the plugin its connector here before it runs a command.
         /// </summary>
         public Connector Connector { get => _Connector; set => _Connector = value; }
-
-        public ResourceManager ResourceManager { get; }
 
         public abstract ICollection<PluginCommandInfo> Commands { get; }
 
