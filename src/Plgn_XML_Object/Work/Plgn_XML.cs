@@ -14,45 +14,45 @@ namespace Plgn_XML_Object.Work
     public sealed class Plgn_XML
     {
         [CodeGeneration("Text")]
-        public static string format(string content) => XmlToos.Format(content);
+        public static string format(string content) => XmlTools.Format(content);
 
         [CodeGeneration("Text")]
-        public static string format_from_file([FilePath(canBeEmpty: true)] string xmlPath) => XmlToos.FormatFromFile(xmlPath);
+        public static string format_from_file([FilePath(canBeEmpty: true)] string xmlPath) => XmlTools.FormatFromFile(xmlPath);
 
         [CodeGeneration("File")]
-        public static string extract_xPaths(string content) => XmlToos.ExtractXPaths(content);
+        public static string extract_xPaths(string content) => XmlTools.ExtractXPaths(content);
 
         [CodeGeneration("File")]
-        public static string extract_xPaths_from_file([FilePath(canBeEmpty: true)] string xmlPath) => XmlToos.ExtractXPathsFromFile(xmlPath);
+        public static string extract_xPaths_from_file([FilePath(canBeEmpty: true)] string xmlPath) => XmlTools.ExtractXPathsFromFile(xmlPath);
 
 
         [CodeGeneration("File")]
-        public static string get_by_xPath_single(string content, string xPath) => XmlToos.GetByXPathSingle(content, xPath);
+        public static string get_by_xPath_single(string content, string xPath) => XmlTools.GetByXPathSingle(content, xPath);
 
         [CodeGeneration("File")]
-        public static string get_by_xPath_single_from_file([FilePath(canBeEmpty: true)] string xmlPath, string xPath) => XmlToos.GetByXPathSingleFromFile(xmlPath, xPath);
+        public static string get_by_xPath_single_from_file([FilePath(canBeEmpty: true)] string xmlPath, string xPath) => XmlTools.GetByXPathSingleFromFile(xmlPath, xPath);
 
-        public static string[] get_by_xPath(XmlDocument xml, string xPath) => XmlToos.GetByXPath(xml, xPath);
+        public static string[] get_by_xPath(XmlDocument xml, string xPath) => XmlTools.GetByXPath(xml, xPath);
         /// <summary>
         /// This overload shares its name with the string overload above. That is allowed only
         /// because RunCommand never looks up get_by_xPath_single by name.
         /// </summary>
-        public static string get_by_xPath_single(XmlDocument xml, string xPath) => XmlToos.GetByXPathSingle(xml, xPath);
+        public static string get_by_xPath_single(XmlDocument xml, string xPath) => XmlTools.GetByXPathSingle(xml, xPath);
 
 
         [CodeGeneration("File")]
-        public static int get_lines_count_from_file([FilePath(canBeEmpty: true)] string xmlPath) => XmlToos.GetLinesCountFromFile(xmlPath);
+        public static int get_lines_count_from_file([FilePath(canBeEmpty: true)] string xmlPath) => XmlTools.GetLinesCountFromFile(xmlPath);
 
         [CodeGeneration("File")]
-        public static string minify(string content) => XmlToos.Minify(content);
+        public static string minify(string content) => XmlTools.Minify(content);
 
         [CodeGeneration("File")]
-        public static string minify_from_file([FilePath(canBeEmpty: true)] string xmlPath) => XmlToos.MinifyFromFile(xmlPath);
+        public static string minify_from_file([FilePath(canBeEmpty: true)] string xmlPath) => XmlTools.MinifyFromFile(xmlPath);
 
         [CodeGeneration("File")]
-        public static bool validate(string content, [FilePath(canBeEmpty: true)] string xsdScheme) => XmlToos.Validate(content, xsdScheme);
+        public static bool validate(string content, [FilePath(canBeEmpty: true)] string xsdScheme) => XmlTools.Validate(content, xsdScheme);
 
         [CodeGeneration("File")]
-        public static bool validate_from_file([FilePath(canBeEmpty: true)] string xmlPath, [FilePath(canBeEmpty: true)] string xsdScheme) => XmlToos.ValidateFromFile(xmlPath, xsdScheme);
+        public static bool validate_from_file([FilePath(canBeEmpty: true)] string xmlPath, [FilePath(canBeEmpty: true)] string xsdScheme) => XmlTools.ValidateFromFile(xmlPath, xsdScheme);
     }
 }

@@ -15,7 +15,7 @@ using XHEPluginsCommon.Attributes;
 
 namespace Plgn_XML_Object.Work.Helper
 {
-    internal static class XmlToos
+    internal static class XmlTools
     {
         #region - Format -
         public static string Format(string content)
