@@ -129,8 +129,7 @@ namespace Plgn_XML_Object.Work.Helper
             var results = new string[nodes.Count];
             for (int i = 0; i < nodes.Count; i++)
             {
-                var node = nodes[i];
-                results[i] = node.OuterXml;
+                results[i] = nodes[i].OuterXml;
             }
 
             return results;
